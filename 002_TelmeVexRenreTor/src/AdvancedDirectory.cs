@@ -37,6 +37,7 @@ namespace TelmeVex.RenreTor
 		private bool IsSearching = false;
 		private System.Threading.Thread searchThread;
 		private bool isDeleteFiles = false;
+		private System.Collections.ArrayList disabledFiles = new System.Collections.ArrayList();
 		
 		/// <summary>
 		/// Starts a thread that deletes the files matching a pattern.
@@ -198,6 +199,41 @@ namespace TelmeVex.RenreTor
 					onSearchComplete(arrayList);
 				}				
 			}
+		}
+
+		/// <summary>
+		/// Holds each existing file open for reading, so it cannot be written (and on Windows not
+		/// deleted) until AK_Release_DisableDeletetingFiles. Files held before are released first;
+		/// a file that cannot be opened is skipped.
+		/// Requires a successful EvsaBex check.
+		/// </summary>
+		/// <param name="files">The full paths of the files to hold.</param>
+		public void AK_DisableDeletetingFiles(string[] files)
+		{
+			if(!EvsaBex.IsSuccessSignature)
+				return;
+			AK_Release_DisableDeletetingFiles();
+			foreach(string file in files)
+			{
+				try
+				{
+					disabledFiles.Add(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read));
+				}
+				catch{}
+			}
+		}
+
+		/// <summary>
+		/// Closes and forgets the files that AK_DisableDeletetingFiles holds.
+		/// Requires a successful EvsaBex check.
+		/// </summary>
+		public void AK_Release_DisableDeletetingFiles()
+		{
+			if(!EvsaBex.IsSuccessSignature)
+				return;
+			foreach(FileStream file in disabledFiles)
+				file.Close();
+			disabledFiles.Clear();
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using TelmeVex.AK_AntiVirus;
 using TelmeVex.PelvoRo;
+using FenbeNia.DLL;
 using TelmeVex;
 using System.Diagnostics;
 namespace AK_AntiVirus

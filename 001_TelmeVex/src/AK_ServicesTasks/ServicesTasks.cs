@@ -2,7 +2,7 @@ using System;
 using TelmeVex;
 using System.ServiceProcess;
 using TelmeVex.AK_AntiVirus;
-using TelmeVex.AK_Property;
+using FenbeNia.DLL;
 namespace AK_ServicesTasks
 {
     /// <summary>

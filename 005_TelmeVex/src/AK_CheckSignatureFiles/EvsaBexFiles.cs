@@ -11,8 +11,8 @@ namespace TelmeVex.AK_CheckSignatureFiles
         /// </summary>
         static EvsaBexFiles()
         {
-            DLL.AK_DecryptSystem.EvsaBex.SetExternalSignature=(DLL.AK_DecryptSystem.EvsaBex.GetInternalSignature*2)-1;
-            DLL.AK_DriveInformations.EvsaBex.SetExternalSignature=(DLL.AK_DriveInformations.EvsaBex.GetInternalSignature*2)-1;
+            AK_DecryptSystem.EvsaBex.SetExternalSignature=(AK_DecryptSystem.EvsaBex.GetInternalSignature*2)-1;
+            AK_DriveInformations.EvsaBex.SetExternalSignature=(AK_DriveInformations.EvsaBex.GetInternalSignature*2)-1;
         }
 
         internal static bool Is_MationSuccess(string path, string programSignature, out string ProgramSignatureWithLegalCount)

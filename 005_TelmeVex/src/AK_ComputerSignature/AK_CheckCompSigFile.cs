@@ -10,7 +10,7 @@ namespace TelmeVex.AK_ComputerSignature
         /// </summary>
         static AK_CheckCompSigFile()
         {
-            DLL.AK_DecryptSystem.EvsaBex.SetExternalSignature=(DLL.AK_DecryptSystem.EvsaBex.GetInternalSignature*2) - 1;
+            AK_DecryptSystem.EvsaBex.SetExternalSignature=(AK_DecryptSystem.EvsaBex.GetInternalSignature*2) - 1;
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace TelmeVex.AK_ComputerSignature
         /// </summary>
         static AK_GenerateCompSigFile()
         {
-            DLL.ElroRix.EvsaBex.SetExternalSignature=(DLL.ElroRix.EvsaBex.GetInternalSignature*2)-1;
+            ElroRix.EvsaBex.SetExternalSignature=(ElroRix.EvsaBex.GetInternalSignature*2)-1;
         }
 
         /// <summary>

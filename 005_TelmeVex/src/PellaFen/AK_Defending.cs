@@ -26,7 +26,7 @@ namespace TelmeVex.PellaFen
             floppyFileSize =1000;
             computerFileSize = 1400;
         }
-        public bool Is_ProgramRegistred(out int AK_LegalCount)
+        public bool Is_ProgramRegistred(ref int AK_LegalCount)
         {
             // The count stays 15 when the method returns false, when no '~' is present, or when
             // the count text does not parse.
@@ -138,7 +138,7 @@ namespace TelmeVex.PellaFen
         }
         public void AK_ShowDemoForm()
         {
-            AK_RegistryForm.Registry AK_REG = new AK_RegistryForm.Registry();
+            AK_RegistryForm.Registry AK_REG = new AK_RegistryForm.Registry(this);
 
             // Blocks until the demo form closes.
             System.Windows.Forms.Application.Run(AK_REG);

@@ -109,7 +109,7 @@ namespace TelmeVex.JalmeLorion
             string Text_2 = "";
             for (int i = 0; i < EncryptedText.Length - E1Length; i++)
                 Text_2 += EncryptedText[i];
-            string AKDataText = AK_Algorithm.Get_AlgorithmText(Text_2);
+            string AKDataText = AK_AlgorithmSystem.AK_Algorithm.Get_AlgorithmText(Text_2);
             AKDataText = AKDataText.Trim();
             if (E_1_AK == AKDataText)
             {
