@@ -280,7 +280,7 @@ namespace IXLANEX
 					else
 						isValid = true;
 				
-					if(isValid)
+					if(!isValid)
 						AK_EnableDemoCheck = true;
 					else
 						AK_EnableDemoCheck = false;

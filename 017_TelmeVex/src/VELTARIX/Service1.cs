@@ -253,7 +253,7 @@ namespace VELTARIX
                         string MyProcessName = this.myAllCurrentProg.AllProgInfo[CurrentIndex].ProcessName;
                         if (this.IsHave_FreeLicence(MyProcessName, this.myAllCurrentProg.AllProgInfo[CurrentIndex].FileName) == false)
                         {
-                            if (P.ProcessName == MyProcessName)
+                            if (P.ProcessName == MyProcessName && P.Id != Process.GetCurrentProcess().Id)
                             {
                                 try { P.Kill(); }
                                 catch { }
