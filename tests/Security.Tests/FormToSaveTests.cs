@@ -45,49 +45,21 @@ namespace Security.Tests
                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
         }
 
-        /// <summary>Answers the confirmation box that the form shows: Mono lists no message box in
-        /// OpenForms, so the box is found through the messages that reach it.</summary>
         void Confirm()
         {
-            Assert.NotNull(finder.Box);
-            finder.Box.DialogResult = DialogResult.OK;
-            finder.Box = null;
+            Fresh.Confirm(finder);
         }
 
-        readonly BoxFinder finder = new BoxFinder();
+        readonly Fresh.BoxFinder finder = new Fresh.BoxFinder();
 
-        class BoxFinder : IMessageFilter
-        {
-            public Form Box;
-            public bool PreFilterMessage(ref Message m)
-            {
-                Control control = Control.FromHandle(m.HWnd);
-                Form form = control as Form ?? control?.FindForm();
-                if (form != null && form.GetType().Name == "MessageBoxForm") Box = form;
-                return false;
-            }
-        }
-
-        /// <summary>Runs the start's own path to FormToSave, doing step i after (i + 1) * 800 ms. Each step
-        /// has a timer of its own, since Mono does not tick a timer again while its handler waits on a
-        /// message box.</summary>
+        /// <summary>Runs the start's own path to FormToSave, with the steps done while it is open.</summary>
         DialogResult Show(params Action[] steps)
         {
-            int done = 0;
-            Timer[] timers = new Timer[steps.Length];
-            for (int i = 0; i < steps.Length; i++)
-            {
-                Action step = steps[i];
-                Timer timer = timers[i] = new Timer();
-                timer.Interval = 800 * (i + 1);
-                timer.Tick += (sender, e) => { timer.Stop(); done++; step(); };
-                timer.Start();
-            }
+            int[] done = Fresh.Schedule(steps);
             Application.AddMessageFilter(finder);
             DialogResult result = new Program(safeFile).ShowFormToSave();
             Application.RemoveMessageFilter(finder);
-            foreach (Timer timer in timers) timer.Dispose();
-            Assert.Equal(steps.Length, done);
+            Assert.Equal(steps.Length, done[0]);
             return result;
         }
 
