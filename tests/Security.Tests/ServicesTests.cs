@@ -96,13 +96,21 @@ namespace Security.Tests
             Assert.False(userInterface.HasExited);
         }
 
-        [Fact]
-        public void VeltarixEndsNothingOnceTheTrialIsOver()
+        /// <summary>A pw.ake made 16 days ago (Mono takes the older of its change and write times as
+        /// its creation time); returns the service's trial marker, which must not be there yet.</summary>
+        static string ExpiredTrial(string trialFile, string markerName)
         {
-            string marker = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\msrtho.smd";
+            string marker = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\" + markerName;
             Assert.False(File.Exists(marker), "a trial marker that this test did not make is there");
             File.WriteAllText(trialFile, "");
             File.SetLastWriteTime(trialFile, DateTime.Now.AddDays(-16));
+            return marker;
+        }
+
+        [Fact]
+        public void VeltarixEndsNothingOnceTheTrialIsOver()
+        {
+            string marker = ExpiredTrial(trialFile, "msrtho.smd");
             SaveRunningPrograms();
             Service("VELTARIX.exe");
 
@@ -159,10 +167,7 @@ namespace Security.Tests
         [Fact]
         public void IxlanexHoldsNothingOnceTheTrialIsOver()
         {
-            string marker = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\msrhto.smd";
-            Assert.False(File.Exists(marker), "a trial marker that this test did not make is there");
-            File.WriteAllText(hostTrialFile, "");
-            File.SetLastWriteTime(hostTrialFile, DateTime.Now.AddDays(-16));
+            string marker = ExpiredTrial(hostTrialFile, "msrhto.smd");
             string[] files = IceFiles();
 
             StartIxlanex();
