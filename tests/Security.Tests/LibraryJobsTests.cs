@@ -45,6 +45,20 @@ namespace Security.Tests
             Assert.False(new ProcessingTasks().IS_LoadOldProcessing(snapshot));
         }
 
+        [Fact]
+        public void DriverSnapshotLoadedBackSharesEveryDriver()
+        {
+            string snapshot = Path.Combine(NewFolder(), "drivers.snapshot");
+            AK_DevicesTasks.DevicesTasks tasks = new AK_DevicesTasks.DevicesTasks();
+
+            Assert.True(tasks.IS_SaveBackupState(snapshot));
+            Assert.True(tasks.IS_LoadOldDevices(snapshot));
+            Assert.NotEmpty(tasks.OldDevicesInfo.GetDevices);
+            Assert.Equal(tasks.OldDevicesInfo.GetDevices.Length, tasks.Share_FristInstance.Length);
+            Assert.Empty(tasks.Different_FristInstance);
+            Assert.Empty(tasks.Different_SecondInstance);
+        }
+
         static ArrayList Search(AdvancedDirectory directory, Action<string, string> begin, string folder, string pattern, ArrayList reported)
         {
             ArrayList complete = null;

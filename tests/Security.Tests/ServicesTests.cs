@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
+using AK_ServicesTasks;
 using TelmeVex.AK_SaveAndReadBackup;
 using TelmeVex.SafePrograms;
 using Xunit;
@@ -22,6 +23,7 @@ namespace Security.Tests
         static readonly string folder = Path.GetDirectoryName(typeof(ServicesTests).Assembly.Location);
         readonly string safeFile = Path.Combine(folder, "sp.aka");
         readonly string keyFile = Path.Combine(folder, "akek.AKe");
+        readonly string veltarixLock = Path.Combine(folder, "veltarix.lock");
         readonly string trialFile = Path.Combine(folder, "pw.ake");
         readonly string hostKeyFile = Path.Combine(Application.StartupPath, "akek.AKe");
         readonly string hostTrialFile = Path.Combine(Application.StartupPath, "pw.ake");
@@ -31,7 +33,8 @@ namespace Security.Tests
         public void Dispose()
         {
             foreach (Process process in started) Children.End(process);
-            foreach (string file in new[] { safeFile, keyFile, trialFile, hostKeyFile, hostTrialFile, iceFile }) File.Delete(file);
+            if (File.Exists(veltarixLock)) Process.GetProcessById(int.Parse(File.ReadAllText(veltarixLock))).Kill();
+            foreach (string file in new[] { safeFile, keyFile, veltarixLock, trialFile, hostKeyFile, hostTrialFile, iceFile }) File.Delete(file);
         }
 
         Process Child(string name)
@@ -41,26 +44,33 @@ namespace Security.Tests
             return child;
         }
 
+        /// <summary>Starts a program of the suite from the test folder, through the copy of Mono's
+        /// runtime named after it.</summary>
+        Process Program(string program, string arguments)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(Path.Combine(folder, program), arguments);
+            info.UseShellExecute = false;
+            info.WorkingDirectory = folder;
+            Process process = Process.Start(info);
+            started.Add(process);
+            return process;
+        }
+
         /// <summary>Starts the service as its host does: under mono-service, from the test folder.</summary>
         Process Service(string program)
         {
-            ProcessStartInfo info = new ProcessStartInfo("mono", "mono-service.exe -d:" + folder + " -l:" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + " " + program);
-            info.UseShellExecute = false;
-            info.WorkingDirectory = folder;
-            Process service = Process.Start(info);
-            started.Add(service);
-            return service;
+            return Program(program, "mono-service.exe -d:" + folder + " -l:" + Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + " " + program + ".exe");
         }
 
-        /// <summary>Saves the running programs as AK-Protection does. Mono names this test host, which
-        /// holds several programs, after its runtime binary when another process asks: that name is
-        /// saved too, as AK-Protection would see the host.</summary>
-        void SaveRunningPrograms()
+        /// <summary>Saves the running programs as AK-Protection does, with the programs named. Mono
+        /// names this test host, which holds several programs, after its runtime binary when another
+        /// process asks: that name is saved too, as AK-Protection would see the host.</summary>
+        void SaveRunningPrograms(params string[] names)
         {
-            OneProgInfo host = new OneProgInfo();
-            host.processName = Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName);
+            OneProgInfo[] named = names.Concat(new[] { Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName) })
+                .Select(name => new OneProgInfo { processName = name }).ToArray();
             AllSafePrograms running = new AllSafePrograms();
-            running.AllProgInfo = new SafeProcess().GetProcessInfo().Concat(new[] { host }).ToArray();
+            running.AllProgInfo = new SafeProcess().GetProcessInfo().Concat(named).ToArray();
             Assert.True(new SaveAndReadBackupFile().IsSaveInstanceInResource(safeFile, running));
         }
 
@@ -68,7 +78,7 @@ namespace Security.Tests
         public void VeltarixEndsAProgramThatIsNotOnTheSafeList()
         {
             Process listed = Child("velt-listed");
-            Process service = Service("VELTARIX.exe");
+            Process service = Service("VELTARIX");
             Thread.Sleep(1500);
             SaveRunningPrograms();
 
@@ -80,20 +90,45 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void VeltarixPausesWhileItsInterfaceIsOpen()
+        public void VeltarixLeavesAKProtectionOpenAndPausesUntilItHasEnded()
         {
-            File.WriteAllText(keyFile, "key");
-            Process userInterface = Child("AK-Protection");
-            SaveRunningPrograms();
-            Service("VELTARIX.exe");
+            Service("VELTARIX");
+            SaveRunningPrograms("AK-Protection");
+            Process userInterface = Program("AK-Protection", "AK-Protection.exe");
+            Assert.True(Fresh.PumpUntil(() => File.Exists(keyFile), 30000));
             Thread.Sleep(2500);
 
             Process unlisted = Child("velt-unlisted");
             Assert.False(unlisted.WaitForExit(3000));
-            File.Delete(keyFile);
+            Assert.False(userInterface.HasExited);
+            Children.End(userInterface);
 
             Assert.True(unlisted.WaitForExit(5000));
-            Assert.False(userInterface.HasExited);
+        }
+
+        [Fact]
+        public void AKProtectionStartsVeltarixWhenItIsStopped()
+        {
+            Program("AK-Protection", "AK-Protection.exe");
+
+            Assert.True(Fresh.PumpUntil(() => File.Exists(keyFile), 30000));
+            Assert.True(Fresh.PumpUntil(() => File.Exists(veltarixLock) && File.ReadAllText(veltarixLock) != "", 10000));
+            Assert.Contains("VELTARIX.exe", File.ReadAllText("/proc/" + File.ReadAllText(veltarixLock).Trim() + "/cmdline"));
+        }
+
+        [Fact]
+        public void ServiceSnapshotShowsAServiceStartedSinceAsNew()
+        {
+            string snapshot = Path.GetTempFileName();
+            ServicesTasks tasks = new ServicesTasks();
+            Assert.True(tasks.IS_SaveBackupState(snapshot));
+            Service("IXLANEX");
+            Thread.Sleep(1000);
+
+            Assert.True(tasks.IS_LoadOldServices(snapshot));
+            Assert.Equal(new[] { "IXLANEX" }, tasks.Different_SecondInstance.Select(i => tasks.CurrentServicesInfo.GetServices[i].ServiceName));
+            Assert.Empty(tasks.Different_FristInstance);
+            File.Delete(snapshot);
         }
 
         /// <summary>A pw.ake made 16 days ago (Mono takes the older of its change and write times as
@@ -112,7 +147,7 @@ namespace Security.Tests
         {
             string marker = ExpiredTrial(trialFile, "msrtho.smd");
             SaveRunningPrograms();
-            Service("VELTARIX.exe");
+            Service("VELTARIX");
 
             Process unlisted = Child("velt-unlisted");
 
