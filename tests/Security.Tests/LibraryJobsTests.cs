@@ -235,7 +235,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void SafeProcessDescribesTheRunningProgramsAndOneProgramFile()
+        public void SafeProcessDescribesTheRunningProgramsAndEachProgramFile()
         {
             Process child = Children.Start("safe-kid");
             SafeProcess safeProcess = new SafeProcess();
@@ -246,14 +246,18 @@ namespace Security.Tests
             Assert.Equal(child.MainModule.FileName, running.Single(program => program.ProcessName == "safe-kid").FileName);
             Children.End(child);
 
-            // A program that waits without arguments or input, as a program file that a user adds would.
+            // Programs that wait without arguments or input, as program files that a user adds would;
+            // each is described under its own name, though one SafeProcess describes both.
             string program = Path.Combine(NewFolder(), "safe-wait");
-            Process gcc = Process.Start(new ProcessStartInfo("sh", "-c \"echo 'int main(){for(;;)pause();}' | gcc -x c -include unistd.h -o " + program + " -\"") { UseShellExecute = false });
+            Process gcc = Process.Start(new ProcessStartInfo("sh", "-c \"echo 'int main(){for(;;)pause();}' | gcc -x c -include unistd.h -o " + program + " - && cp " + program + " " + program + "2\"") { UseShellExecute = false });
             gcc.WaitForExit();
-            OneProgInfo started = safeProcess.GetSafeProcessInfo(program);
-            Assert.Equal("safe-wait", started.ProcessName);
-            Assert.Equal(program, started.FileName);
-            Assert.True(Fresh.PumpUntil(() => Process.GetProcessesByName("safe-wait").Length == 0, 2000));
+            foreach (string suffix in new[] { "", "2" })
+            {
+                OneProgInfo started = safeProcess.GetSafeProcessInfo(program + suffix);
+                Assert.Equal("safe-wait" + suffix, started.ProcessName);
+                Assert.Equal(program + suffix, started.FileName);
+                Assert.True(Fresh.PumpUntil(() => Process.GetProcessesByName("safe-wait" + suffix).Length == 0, 2000));
+            }
             Assert.Null(safeProcess.GetSafeProcessInfo(program + ".missing"));
         }
 

@@ -10,8 +10,8 @@ namespace TelmeVex.SafePrograms
     public class SafeProcess 
     {
         /// <summary>
-        /// A single Process instance is reused, so every call to GetSafeProcessInfo restarts the
-        /// same object.
+        /// Made anew for every call to GetSafeProcessInfo, so that each call describes the program
+        /// that it started.
         /// </summary>
         private System.Diagnostics.Process p;
         /// <summary>
@@ -36,6 +36,7 @@ namespace TelmeVex.SafePrograms
 
             try
             {
+                p = new System.Diagnostics.Process();
                 // Hidden window so the brief run is not shown to the user.
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 p.StartInfo.FileName = filePath;
