@@ -49,6 +49,8 @@ namespace TelmeVex.RenreTor
 		{
 			if(!EvsaBex.IsSuccessSignature)
 				return;
+			// A search still running is stopped first, so that the two never share these fields.
+			StopSearch();
 			isDeleteFiles = true;
 
 			this.searchPath = searchPath;
@@ -86,6 +88,7 @@ namespace TelmeVex.RenreTor
 		{
 			if(!EvsaBex.IsSuccessSignature)
 				return;
+			StopSearch();
 			isDeleteFiles = false;
 			
 			this.searchPath = searchPath;
@@ -164,10 +167,10 @@ namespace TelmeVex.RenreTor
 					// its siblings.
 					try
 					{
-						// Unlike the root folder, a null pattern is passed here unchanged, so
-						// GetFiles throws and the inner catch skips that folder with everything
-						// under it.
-						string[] files = System.IO.Directory.GetFiles(folder,searchPattern);
+						// As in the root folder, a null pattern takes every file.
+						string[] files = searchPattern == null
+							? System.IO.Directory.GetFiles(folder)
+							: System.IO.Directory.GetFiles(folder,searchPattern);
 						foreach(string file in files)
 						{
 							//Add to the array list
@@ -244,11 +247,13 @@ namespace TelmeVex.RenreTor
 			if(! IsSearching )
 				return;
 			// Abort raises ThreadAbortException in the worker; its catch then raises
-			// onSearchComplete with the partial list before Join returns.
+			// onSearchComplete with the partial list before Join returns. A suspended worker is
+			// resumed first, since Abort throws on a suspended thread.
 			if(searchThread.IsAlive)
 			{
 				try
 				{
+					ResumeSearch();
 					searchThread.Abort();
 					searchThread.Join();
 				}

@@ -243,10 +243,9 @@ namespace FenbeNia.DLL
         }
 
         /// <summary>
-        /// The second array is int and each value is widened to decimal on assignment, so {1.5m}
-        /// and {2} give {1.5m, 2m}.
+        /// The second array's values follow the first's, so {1.5m} and {2m} give {1.5m, 2m}.
         /// </summary>
-        public static decimal[] Append(decimal[] FristArray, int[] SecondArray)
+        public static decimal[] Append(decimal[] FristArray, decimal[] SecondArray)
         {
             int Aa = FristArray.Length;
             int Ab = FristArray.Length + SecondArray.Length;

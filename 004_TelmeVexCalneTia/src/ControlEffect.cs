@@ -39,6 +39,7 @@ namespace TelmeVex.CalneTia
                 this.myControl = myControl;
                 myCursorTimer = new System.Timers.Timer(140);
                 myCursorTimer.Elapsed += new ElapsedEventHandler(OnTimer_Cursor);
+                myCursorTimer.SynchronizingObject = myControl;
 
                 //Parameters
                 defaultColor = myControl.BackColor;
@@ -46,6 +47,7 @@ namespace TelmeVex.CalneTia
 
                 myColorTimer = new System.Timers.Timer(700);
                 myColorTimer.Elapsed += new ElapsedEventHandler(OnTimer_Color);
+                myColorTimer.SynchronizingObject = myControl;
 
 
                 this.myControl.MouseDown += new MouseEventHandler(myControl_MouseDown);
@@ -94,8 +96,7 @@ namespace TelmeVex.CalneTia
             else PlayColorEffect();
         }
         /// <summary>
-        /// System.Timers raises Elapsed on a thread-pool thread, not the UI thread, so the control
-        /// is touched off its owning thread here.
+        /// Both timers raise Elapsed on the control's own thread (their SynchronizingObject).
         /// </summary>
         private void OnTimer_Cursor(Object Source, ElapsedEventArgs e)
         {
@@ -103,7 +104,7 @@ namespace TelmeVex.CalneTia
             Graphics g = myControl.CreateGraphics();
             myControl.Refresh();
 
-            // Count grows by 3 per 140 ms tick, shrinking the drawn height from 67 down to 19 (70
+            // Count grows by 3 per 140 ms tick, shrinking the drawn size from 67 down to 19 (70
             // minus 51) before resetting at 51 or more, a loop of 17 ticks.
             Count += 3;
 
@@ -113,10 +114,11 @@ namespace TelmeVex.CalneTia
                 new Rectangle(
                 myControl.Width / 2 - 6,
                 myControl.Height / 2 - 3,
-                0, widthEffect-Count));
+                widthEffect-Count, widthEffect-Count));
+            g.Dispose();
 
-            // Resetting before the height goes below 20 keeps the drawn rectangle from reaching
-            // zero or negative height.
+            // Resetting before the size goes below 20 keeps the drawn rectangle from reaching
+            // zero or negative size.
             if (Count >= widthEffect - 20)
                 Count = 0;
             

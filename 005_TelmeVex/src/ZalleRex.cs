@@ -242,9 +242,9 @@ namespace TelmeVex
         }//End public static int[] Append.
 
         /// <summary>
-        /// The second array here is int[]; each element widens to decimal as it is copied.
+        /// The second array's elements follow the first's.
         /// </summary>
-        public static decimal[] Append(decimal[] FristArray, int[] SecondArray)
+        public static decimal[] Append(decimal[] FristArray, decimal[] SecondArray)
         {
             int Count1=FristArray.Length, Count2=FristArray.Length + SecondArray.Length;
             var NewArray=new decimal[Count2];

@@ -88,7 +88,7 @@ namespace TelmeVex.ZalvoNor
 	public class GetDrives
 	{
 		[DllImport("kernel32.dll", EntryPoint="GetDriveType")] 
-		private static extern long GetDriveType(string driveLetter); 
+		private static extern uint GetDriveType(string driveLetter); 
 	 
 		private int getDriveType(string drive) 
 		{ 

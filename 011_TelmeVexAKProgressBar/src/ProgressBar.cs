@@ -113,6 +113,8 @@ namespace TelmeVex.AK_ProgressBar
                         myTimer = new System.Timers.Timer();
                         // The panel stays visible for 2000 ms at 100% before hiding.
                         myTimer.Interval = 2000;
+                        // Elapsed then runs on the panel's own thread.
+                        myTimer.SynchronizingObject = myPanal;
                         myTimer.Enabled = true;
                         myTimer.Elapsed += new ElapsedEventHandler(myTimer_Elapsed);
                         if (IsTerminate) myTimer.Enabled = true;
@@ -154,11 +156,13 @@ namespace TelmeVex.AK_ProgressBar
                     ShapeGraphics.DrawString(Convert.ToString(100 - value) + "% Remaining", myFont, brush, progressRect, stringFormat);
                 }
             }
+            GreenBrush.Dispose();
+            ShapeGraphics.Dispose();
         }
 
         private void myTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // Runs on a timer thread two seconds after the final step.
+            // Runs on the panel's thread two seconds after the final step.
             myPanal.Hide();
             myTimer.Enabled = false;
         }

@@ -20,7 +20,7 @@
 #define DRIVE_CDROM 5
 #define DRIVE_RAMDISK 6
 
-long GetDriveType(const char *root)
+unsigned int GetDriveType(const char *root)
 {
     struct statfs fs;
     if (root == NULL || statfs(root, &fs) != 0)

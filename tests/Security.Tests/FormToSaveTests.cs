@@ -50,6 +50,11 @@ namespace Security.Tests
             Fresh.Confirm(finder);
         }
 
+        void Decline()
+        {
+            Fresh.Confirm(finder, DialogResult.Cancel);
+        }
+
         readonly Fresh.BoxFinder finder = new Fresh.BoxFinder();
 
         /// <summary>Runs the start's own path to FormToSave, with the steps done while it is open.</summary>
@@ -117,13 +122,17 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void SafeModeEndsTheUnknownProgramsStopDeletesTheListAndNoKeepsIt()
+        public void SafeModeEndsTheUnknownProgramsStopDeletesTheListAndNoOrADeclinedChoiceKeepsIt()
         {
             Process listed = Children.Start("akp-listed");
             SaveRunningPrograms("akp-unlisted");
             Process unlisted = Children.Start("akp-unlisted");
             byte[] savedList = File.ReadAllBytes(safeFile);
 
+            Assert.Equal(DialogResult.Cancel, Show(ShowAdvancedOptions, () => Click("button_SafeMode"), Decline,
+                () => Click("button_Stop"), Decline, () => Click("button_Cancel")));
+            Assert.False(unlisted.WaitForExit(500));
+            Assert.Equal(savedList, File.ReadAllBytes(safeFile));
             Assert.Equal(DialogResult.Ignore, Show(ShowAdvancedOptions, () => Click("button_SafeMode"), Confirm));
             Assert.True(unlisted.WaitForExit(5000));
             Assert.False(listed.HasExited);

@@ -67,12 +67,13 @@ namespace Security.Tests
             }
         }
 
-        /// <summary>Answers OK to the message box that the finder saw, and returns its caption.</summary>
-        public static string Confirm(BoxFinder finder)
+        /// <summary>Answers OK (or the answer given) to the message box that the finder saw, and
+        /// returns its caption.</summary>
+        public static string Confirm(BoxFinder finder, DialogResult answer = DialogResult.OK)
         {
             Xunit.Assert.NotNull(finder.Box);
             string text = finder.Box.Text;
-            finder.Box.DialogResult = DialogResult.OK;
+            finder.Box.DialogResult = answer;
             finder.Box = null;
             return text;
         }

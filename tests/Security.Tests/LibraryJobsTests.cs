@@ -84,6 +84,29 @@ namespace Security.Tests
             Assert.Equal(expected, reported.Cast<string>());
             AdvancedDirectory nowhere = new AdvancedDirectory();
             Assert.Empty(Search(nowhere, nowhere.BeginSearch, Path.Combine(root, "none"), "*.txt", new ArrayList()));
+            AdvancedDirectory everything = new AdvancedDirectory();
+            Assert.Equal(4, Search(everything, everything.BeginSearch, root, null, new ArrayList()).Count);
+        }
+
+        [Fact]
+        public void ANewSearchStopsTheRunningOne()
+        {
+            TelmeVex.RenreTor.EvsaBex.SetExternalSignature = TelmeVex.RenreTor.EvsaBex.GetInternalSignature * 2 - 1;
+            string slow = NewFolder(), quick = NewFolder();
+            for (int i = 0; i < 20; i++) File.WriteAllText(Path.Combine(slow, i + ".txt"), "");
+            File.WriteAllText(Path.Combine(quick, "q.txt"), "");
+            AdvancedDirectory directory = new AdvancedDirectory();
+            ArrayList completed = ArrayList.Synchronized(new ArrayList());
+            directory.onIncreaseProgressBar += file => Thread.Sleep(50);
+            directory.onSearchComplete += files => completed.Add(new ArrayList(files));
+
+            directory.BeginSearch(slow, "*.txt");
+            Thread.Sleep(200);
+            directory.BeginSearch(quick, "*.txt");
+            Assert.True(Fresh.PumpUntil(() => completed.Count == 2, 5000));
+            Fresh.PumpUntil(() => false, 1500);
+            Assert.Equal(new[] { Path.Combine(quick, "q.txt") }, ((ArrayList)completed[completed.Count - 1]).Cast<string>());
+            Assert.Equal(2, completed.Count);
         }
 
         [Fact]
@@ -125,13 +148,18 @@ namespace Security.Tests
         class Item { public string Name { get; set; } }
         class Items { public object[] All { get; set; } }
 
-        static int[][] Compare(string[] first, string[] second)
+        /// <summary>Compares through the library's ObjectCompare, or through VELTARIX's own.</summary>
+        static int[][] Compare(string[] first, string[] second, bool inVeltarix = false)
         {
             Items one = new Items { All = first.Select(name => (object)new Item { Name = name }).ToArray() };
             Items two = new Items { All = second.Select(name => (object)new Item { Name = name }).ToArray() };
             int[] shareFirst, shareSecond, differentFirst, differentSecond;
-            new ObjectCompare(typeof(Items), one, typeof(Items), two, "All", "Name")
-                .Elaborately_Compare(out shareFirst, out shareSecond, out differentFirst, out differentSecond);
+            if (inVeltarix)
+                new TelmeVex.ObjectCompare(typeof(Items), one, typeof(Items), two, "All", "Name")
+                    .Elaborately_Compare(out shareFirst, out shareSecond, out differentFirst, out differentSecond);
+            else
+                new ObjectCompare(typeof(Items), one, typeof(Items), two, "All", "Name")
+                    .Elaborately_Compare(out shareFirst, out shareSecond, out differentFirst, out differentSecond);
             return new[] { shareFirst, shareSecond, differentFirst, differentSecond };
         }
 
@@ -146,6 +174,8 @@ namespace Security.Tests
 
             Assert.Equal(new[] { 0, 1 }, Compare(new[] { "a", "b" }, new string[0])[2]);
             Assert.Equal(new[] { 0, 1 }, Compare(new string[0], new[] { "a", "b" })[3]);
+            Assert.Equal(new[] { 0, 1 }, Compare(new[] { "a", "b" }, new string[0], true)[2]);
+            Assert.Equal(new[] { 0, 1 }, Compare(new string[0], new[] { "a", "b" }, true)[3]);
         }
 
         [Fact]
@@ -156,13 +186,17 @@ namespace Security.Tests
             Button button = new Button();
             form.Controls.Add(button);
             System.Drawing.Color standard = button.BackColor;
+            IntPtr shown = button.Handle;
             ControlEffect effect = new ControlEffect(button);
             effect.MyIntervalColorTime = 50;
+            Thread changedOn = null;
+            button.BackColorChanged += (sender, e) => changedOn = Thread.CurrentThread;
             Func<bool> switched = () => button.BackColor != standard;
             Action settle = () => Thread.Sleep(300);
 
             effect.PlayColorEffect();
             Assert.True(Fresh.PumpUntil(switched, 2000));
+            Assert.Same(Thread.CurrentThread, changedOn);
             effect.StopEffect();
             settle();
             Assert.Equal(standard, button.BackColor);
@@ -195,7 +229,10 @@ namespace Security.Tests
         {
             TelmeVex.AK_ProgressBar.EvsaBex.SetExternalSignature = TelmeVex.AK_ProgressBar.EvsaBex.GetInternalSignature * 2 - 1;
             Panel panel = new Panel { Visible = false };
+            IntPtr shownOnAForm = panel.Handle;
             TelmeVex.AK_ProgressBar.ProgressBar bar = new TelmeVex.AK_ProgressBar.ProgressBar(panel, 4, System.Drawing.Color.Green);
+            Thread hiddenOn = null;
+            panel.VisibleChanged += (sender, e) => hiddenOn = Thread.CurrentThread;
             FieldInfo percentage = typeof(TelmeVex.AK_ProgressBar.ProgressBar).GetField("percentageCount", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.True(panel.Visible);
 
@@ -206,6 +243,7 @@ namespace Security.Tests
             Thread.Sleep(1500);
             Assert.True(panel.Visible);
             Assert.True(Fresh.PumpUntil(() => !panel.Visible, 2000));
+            Assert.Same(Thread.CurrentThread, hiddenOn);
 
             bool shown = (bool)Fresh.InNewDomain(() =>
             {

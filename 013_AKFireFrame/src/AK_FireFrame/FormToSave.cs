@@ -475,7 +475,7 @@ namespace AK_FireFrame
             // button_Stop
             // 
             this.button_Stop.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.button_Stop.DialogResult = System.Windows.Forms.DialogResult.Abort;
+            this.button_Stop.DialogResult = System.Windows.Forms.DialogResult.None;
             this.button_Stop.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.button_Stop.Location = new System.Drawing.Point(8, 33);
             this.button_Stop.Name = "button_Stop";
@@ -511,7 +511,7 @@ namespace AK_FireFrame
             // button_SafeMode
             // 
             this.button_SafeMode.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.button_SafeMode.DialogResult = System.Windows.Forms.DialogResult.Ignore;
+            this.button_SafeMode.DialogResult = System.Windows.Forms.DialogResult.None;
             this.button_SafeMode.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.button_SafeMode.Location = new System.Drawing.Point(8, 34);
             this.button_SafeMode.Name = "button_SafeMode";
@@ -800,10 +800,13 @@ namespace AK_FireFrame
                 "Are you sure you want to Input your Operating System in Safe Mode?");
 
             // The event fires only when the user confirms with OK and a handler is attached. A
-            // cancel or no subscriber does nothing here.
+            // cancel keeps the form open: only a confirmation closes it with the Ignore result.
             if (MessageBox.Show(message, "Attention...", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
+            {
         	if (onSafeModeButtonEvent != null)
                 onSafeModeButtonEvent();
+            DialogResult = DialogResult.Ignore;
+            }
         }
         //----------------------------------------------------------------------------
         private void button_Stop_Click(object sender, System.EventArgs e)
@@ -814,10 +817,13 @@ namespace AK_FireFrame
                 "Are you sure you want to stop your 'Protection'?");
 
             // Stopping needs the same two conditions: confirmation with OK and an attached
-            // handler.
+            // handler; only a confirmation closes the form, with the Abort result.
             if (MessageBox.Show(message, "Warning...", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
+            {
 			if (onStopButtonEvent != null)
                 onStopButtonEvent();   
+            DialogResult = DialogResult.Abort;
+            }
         }
         //----------------------------------------------------------------------------
 	}

@@ -31,6 +31,10 @@ namespace TelmeVex
                 Type type = array[i].GetType();
                 PropertyInfo property3 = type.GetProperty(this.supPropertyName);
                 object value = property3.GetValue(array[i], null);
+                if (MyObjectArray.Length == 0)
+                {
+                    Different_FristInstance = ZalleRex.Append(Different_FristInstance, i);
+                }
                 for (int j = 0; j < MyObjectArray.Length; j++)
                 {
                     Type type2 = MyObjectArray[j].GetType();
@@ -53,6 +57,10 @@ namespace TelmeVex
                 Type type3 = MyObjectArray[k].GetType();
                 PropertyInfo property5 = type3.GetProperty(this.supPropertyName);
                 object value3 = property5.GetValue(MyObjectArray[k], null);
+                if (array.Length == 0)
+                {
+                    Different_SecondInstance = ZalleRex.Append(Different_SecondInstance, k);
+                }
                 for (int l = 0; l < array.Length; l++)
                 {
                     Type type4 = array[l].GetType();

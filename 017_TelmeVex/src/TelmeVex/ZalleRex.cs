@@ -252,7 +252,7 @@ namespace TelmeVex
             }
             return array;
         }
-        public static decimal[] Append(decimal[] FristArray, int[] SecondArray)
+        public static decimal[] Append(decimal[] FristArray, decimal[] SecondArray)
         {
             int num = FristArray.Length;
             int num2 = FristArray.Length + SecondArray.Length;

@@ -33,6 +33,7 @@ namespace VELTARIX
         private Process[] dp;
         private Process[] cp;
         private string system32Dir = Environment.GetFolderPath(Environment.SpecialFolder.System);
+        private string windowsDir = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
         private static bool AK_EnableDemoCheck = true;
         private Container components = null;
 
@@ -122,6 +123,8 @@ namespace VELTARIX
             }
             catch
             {
+                // A failed start-up is reported to the service's host, and the timer never starts.
+                throw;
             }
         }
 
@@ -149,6 +152,7 @@ namespace VELTARIX
             {
             }
 
+            if (R != null) R.Close();
             this.IsLoadSafeProgfile = false;
             return false;
         }
@@ -272,7 +276,8 @@ namespace VELTARIX
             string[] Myproc = new string[] { "logonui", "Explorer" };
             if (this.stringCompare(myProcessName, Myproc) == true)
             {
-                string desiredFile = system32Dir + @"\" + myProcessName + ".exe";
+                // Explorer lies in the Windows folder, logonui in the system folder.
+                string desiredFile = (string.Compare(myProcessName, "Explorer", true) == 0 ? windowsDir : system32Dir) + @"\" + myProcessName + ".exe";
                 if (string.Compare(myFileName, desiredFile, true) == 0) return true;
             }
 

@@ -14,9 +14,13 @@ namespace TelmeVex.AK_SaveAndReadBackup
 
        public bool IsSaveInstanceInResource(string fileName, object instanceToSave)
        {
+           // The file is opened here, so that it is closed even when writing fails: a failed
+           // ResourceWriter does not close its file.
+           FileStream stream = null;
            try
            {
-               IResourceWriter resourceWriter = new ResourceWriter(fileName);
+               stream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None);
+               IResourceWriter resourceWriter = new ResourceWriter(stream);
                resourceWriter.AddResource(ProcessKey, instanceToSave);
                resourceWriter.Close();
            
@@ -24,6 +28,8 @@ namespace TelmeVex.AK_SaveAndReadBackup
            }
            catch
            {
+               if (stream != null)
+                   stream.Close();
                return false;
            }
        }
