@@ -88,6 +88,8 @@ namespace TelmeVex.PelvoRo
                     
                 }
             }
+            // Only the text is kept, so the process handles are released now.
+            foreach (Process process in ci.OldProgs) process.Dispose();
         }
 
         public OneProgInfo[] AllProgInfo

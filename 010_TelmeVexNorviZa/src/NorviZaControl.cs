@@ -195,8 +195,10 @@ namespace TelmeVex.NorviZa
                 // set is_OldFileArrayMaximize to TRUE -> do not accept new Play file
                 is_OldFileArrayMaximize = true;
 
-                // set Interval of Timer to WaitingTimeBeforeReceiveingNewFile
-                this.timer1.Interval = WaitingTimeBeforeReceiveingNewFile;
+                // set Interval of Timer to WaitingTimeBeforeReceiveingNewFile (there is no timer
+                // without the handshake)
+                if (this.timer1 != null)
+                    this.timer1.Interval = WaitingTimeBeforeReceiveingNewFile;
 
             }
 
@@ -218,7 +220,7 @@ namespace TelmeVex.NorviZa
         private void ManualPlay()
         {
             // Opens the head of the queue and removes it. Entries stay in arrival order and each
-            // plays once.
+            // plays once. A file that fails to open is dropped and counts as played to its end.
             try
             {
                 if (oldFile.Count > 0)
@@ -227,7 +229,14 @@ namespace TelmeVex.NorviZa
                     oldFile.RemoveAt(0);
                 }
             }
-            catch { }
+            catch
+            {
+                if (this.axMediaPlayer1 != null)
+                {
+                    oldFile.RemoveAt(0);
+                    axMediaPlayer1_EndOfStream(this, null);
+                }
+            }
         }
         // Midea Player FinishPlaying Handler
         private void axMediaPlayer1_EndOfStream(object sender, AxMediaPlayer._MediaPlayerEvents_EndOfStreamEvent e)
@@ -237,15 +246,17 @@ namespace TelmeVex.NorviZa
             // and go across the array to play others
 
             //Working with Array in Here
+            bool isOpenFailed = false;
             try
             {
                 // Opens the next queued file. The finally block removes that entry, so the queue
-                // shrinks by one per finished stream.
+                // shrinks by one per finished stream; one that fails to open ends at once.
                 if (oldFile.Count > 0)
                     this.axMediaPlayer1.Open(oldFile[0].ToString());
             }
             catch
             {
+                isOpenFailed = true;
             }
             finally
             {
@@ -268,6 +279,7 @@ namespace TelmeVex.NorviZa
                     oldFile.RemoveAt(0);
 
             }
+            if (isOpenFailed) axMediaPlayer1_EndOfStream(sender, e);
 
         }
 

@@ -83,8 +83,7 @@ namespace IXLANEX
 		private void AK_Initializing()
 		{
          
-			// Any failure here is swallowed, so the service keeps running with no protection
-			// applied.
+			// Any failure here fails the start, and the service host reports it.
 			try
 			{  
 				// This runs before the path fields are set, so it reads Application.StartupPath
@@ -105,6 +104,7 @@ namespace IXLANEX
 			}
 			catch
 			{ 
+				throw;
 			}
 			
 		}
@@ -184,6 +184,8 @@ namespace IXLANEX
 				{
 				}
 
+				if(myResourceReader != null)
+					myResourceReader.Close();
 		return false;
 
 			}

@@ -14,7 +14,7 @@ public class AK_ListView
     public enum enum_SystemIcons
     {
         InternetExplorer = 1,
-        Pictures = 2,
+        Pictures = 39,
         ControlPanel = 3,
         Printer = 4,
         Documents = 5,
@@ -97,8 +97,11 @@ public class AK_ListView
             // the shell special-folder number.
             externDLL.SHGetSpecialFolderLocation(myListView.Handle, mySystemIcons.GetHashCode(), ref idHandle);
 
-            // The ID list filled in above identifies the folder for the icon lookup.
-            return externDLL.GetSystemIconIndex(idHandle);
+            // The ID list filled in above identifies the folder for the icon lookup; the shell
+            // allocated it, and it is freed once the index is known.
+            int index = externDLL.GetSystemIconIndex(idHandle);
+            Marshal.FreeCoTaskMem(idHandle);
+            return index;
         }
 
         return 0;

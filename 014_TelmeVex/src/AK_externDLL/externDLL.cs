@@ -38,6 +38,12 @@ internal class externDLL
     [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     internal static extern int SendMessage(IntPtr hwnd, uint Msg, int wParam, IntPtr lParam);
 
+    /// <summary>
+    /// Releases the icon that SHGFI_ICON makes the shell create in hIcon.
+    /// </summary>
+    [DllImport("user32.dll")]
+    private static extern bool DestroyIcon(IntPtr hIcon);
+
 
 
     /// <summary>
@@ -77,7 +83,7 @@ internal class externDLL
         IntPtr iconHandle;
 
         iconHandle = externDLL.SHGetFileInfo(strFilename, 0, out shINFO, Marshal.SizeOf(shINFO), uiFlags);
-
+        if (shINFO.hIcon != IntPtr.Zero) DestroyIcon(shINFO.hIcon);
 
         return shINFO.iIcon;
     }
@@ -96,6 +102,7 @@ internal class externDLL
         IntPtr iconHandle;
 
         iconHandle = externDLL.SHGetFileInfo(strFilename, 0, out shINFO, Marshal.SizeOf(shINFO), uiFlags);
+        if (shINFO.hIcon != IntPtr.Zero) DestroyIcon(shINFO.hIcon);
 
         if (iconHandle!=IntPtr.Zero)
         {
@@ -122,6 +129,7 @@ internal class externDLL
         IntPtr iconHandle;
 
         iconHandle = externDLL.SHGetFileInfo(ipIDList, 0, out shInfo, Marshal.SizeOf(shInfo), dwFlags);
+        if (shInfo.hIcon != IntPtr.Zero) DestroyIcon(shInfo.hIcon);
         return shInfo.iIcon;
 
     }

@@ -16,7 +16,7 @@ namespace TelmeVex.SafePrograms
         private System.Diagnostics.Process p;
         /// <summary>
         /// Filled only by GetProcessInfo; it is null until the first call and stays readable by
-        /// callers afterwards.
+        /// callers until the next call, which releases the processes of the one before.
         /// </summary>
         public System.Diagnostics.Process[] oldProgs;
 
@@ -174,6 +174,7 @@ namespace TelmeVex.SafePrograms
         public OneProgInfo[] GetProcessInfo() 
         {
             // 获得所有进程
+            if (this.oldProgs != null) foreach (Process old in this.oldProgs) old.Dispose();
             this.oldProgs = Process.GetProcesses();
             int oldProgsLength = this.oldProgs.Length;
 
