@@ -49,8 +49,10 @@ namespace TelmeVex.RenreTor
 		{
 			if(!EvsaBex.IsSuccessSignature)
 				return;
-			// A search still running is stopped first, so that the two never share these fields.
-			StopSearch();
+			// A search still running is stopped first, so that the two never share these fields
+			// (not from its own completion handler, which runs on its thread).
+			if(searchThread != Thread.CurrentThread)
+				StopSearch();
 			isDeleteFiles = true;
 
 			this.searchPath = searchPath;
@@ -88,7 +90,8 @@ namespace TelmeVex.RenreTor
 		{
 			if(!EvsaBex.IsSuccessSignature)
 				return;
-			StopSearch();
+			if(searchThread != Thread.CurrentThread)
+				StopSearch();
 			isDeleteFiles = false;
 			
 			this.searchPath = searchPath;
