@@ -690,8 +690,7 @@ namespace AK_FireFrame
 					continue;
 
 
-                string path = myAllSafePrograms.AllProgInfo[i].FileName;
-                ListViewItem item = new ListViewItem(myAllSafePrograms.AllProgInfo[i].ProcessName, ak_ListView_OldFireFrame.AK_IconIndex(path));
+                ListViewItem item = new ListViewItem(myAllSafePrograms.AllProgInfo[i].ProcessName, ak_ListView_OldFireFrame.AK_IconIndex(fileName));
                 item.SubItems.Add(myAllSafePrograms.AllProgInfo[i].OriginalFilename);
                 item.SubItems.Add(myAllSafePrograms.AllProgInfo[i].FileVersion);
                 item.SubItems.Add(myAllSafePrograms.AllProgInfo[i].CompanyName);

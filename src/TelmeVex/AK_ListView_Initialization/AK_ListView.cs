@@ -95,7 +95,7 @@ public class AK_ListView
 
             // GetHashCode of an int-based enum is its numeric value, so each member is passed as
             // the shell special-folder number.
-            externDLL.SHGetSpecialFolderLocation(myListView.Handle, mySystemIcons.GetHashCode(), ref idHandle);
+            externDLL.SHGetSpecialFolderLocation(myListView.Handle, (int)mySystemIcons, ref idHandle);
 
             // The ID list filled in above identifies the folder for the icon lookup; the shell
             // allocated it, and it is freed once the index is known.

@@ -133,11 +133,11 @@ namespace TelmeVex.AK_ProgressBar
             bgRect = myPanal.ClientRectangle; progressRect = bgRect;
             ShapeGraphics.Clear(Color.Gainsboro);
 
-            Brush GreenBrush = new LinearGradientBrush(bgRect, Color.Transparent, myColor, 0f);
+            Brush progressBrush = new LinearGradientBrush(bgRect, Color.Transparent, myColor, 0f);
             // Filled width is the fraction of the client width, e.g. 200 px at 0.25 gives 50 px.
             width = (int)((double)bgRect.Width * (float)percentageCount);
             progressRect.Width = width;
-            ShapeGraphics.FillRectangle(GreenBrush, progressRect);
+            ShapeGraphics.FillRectangle(progressBrush, progressRect);
 
             using (Brush brush = new SolidBrush(Color.Black))
             {
@@ -145,9 +145,8 @@ namespace TelmeVex.AK_ProgressBar
                 {
                     stringFormat.Trimming = StringTrimming.EllipsisCharacter;
                     stringFormat.Alignment = StringAlignment.Center;
-                    double temp = (percentageCount * 100);
                     // Truncates, so 0.2999 shows 29%, and the two labels always add up to 100.
-                    int value = (int)temp;
+                    int value = (int)(percentageCount * 100);
                     ShapeGraphics.DrawString(Convert.ToString(value) + "%", myFont, brush, bgRect, stringFormat);
 
                     stringFormat.Alignment = StringAlignment.Far;
@@ -156,7 +155,7 @@ namespace TelmeVex.AK_ProgressBar
                     ShapeGraphics.DrawString(Convert.ToString(100 - value) + "% Remaining", myFont, brush, progressRect, stringFormat);
                 }
             }
-            GreenBrush.Dispose();
+            progressBrush.Dispose();
             ShapeGraphics.Dispose();
         }
 

@@ -74,8 +74,7 @@ namespace TelmeVex.SydeVel
                 ElroRix.EvsaBex.SetExternalSignature =
                     (ElroRix.EvsaBex.GetInternalSignature * 2) - 1;
                 this.serviceName = serviceName;
-                string sPath = System.Windows.Forms.Application.StartupPath;
-                encryptedKeyFileName = sPath + @"\akek.AKe";
+                encryptedKeyFileName = System.Windows.Forms.Application.StartupPath + @"\akek.AKe";
                 interval_ToUpdateEncryptedKeyFile = 50000;
                 timer_ToUpdateEncryptedKey = new Timer();
                 timer_ToUpdateEncryptedKey.Enabled = true;
