@@ -156,10 +156,10 @@ namespace Security.Tests
             File.Delete(marker);
         }
 
-        static IXLANEX.Service1 StartIxlanex()
+        static IXLANEX.IxlanexService StartIxlanex()
         {
-            IXLANEX.Service1 service = new IXLANEX.Service1();
-            typeof(IXLANEX.Service1).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
+            IXLANEX.IxlanexService service = new IXLANEX.IxlanexService();
+            typeof(IXLANEX.IxlanexService).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
             return service;
         }
 

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace IXLANEX
 {
-	public class Service1 : System.ServiceProcess.ServiceBase
+	public class IxlanexService : System.ServiceProcess.ServiceBase
 	{
 
 
@@ -26,7 +26,7 @@ namespace IXLANEX
 		private ArrayList arrayList_ProtectedFile;
 		private string resourceFileName;
 		static bool AK_EnableDemoCheck = true;
-		public Service1()
+		public IxlanexService()
 		{  
             TelmeVex.AK_ServiceInitialization.EvsaBex.SetExternalSignature = TelmeVex.AK_ServiceInitialization.EvsaBex.GetInternalSignature * 2 - 1;
             TelmeVex.RenreTor.EvsaBex.SetExternalSignature = TelmeVex.RenreTor.EvsaBex.GetInternalSignature * 2 - 1;
@@ -42,7 +42,7 @@ namespace IXLANEX
 		{
 			System.ServiceProcess.ServiceBase[] ServicesToRun;
 	
-			ServicesToRun = new System.ServiceProcess.ServiceBase[] { new Service1() };
+			ServicesToRun = new System.ServiceProcess.ServiceBase[] { new IxlanexService() };
 			System.ServiceProcess.ServiceBase.Run(ServicesToRun);
 		}
 

@@ -15,7 +15,7 @@ namespace VELTARIX
     using System.Windows.Forms;
     using AK_Permition = TelmeVex.PellaFen.AK_Defending;
 
-    public class Service1 : ServiceBase
+    public class VeltarixService : ServiceBase
     {
         private string myStartupPath;
         private string safeFileName;
@@ -37,7 +37,7 @@ namespace VELTARIX
         private static bool AK_EnableDemoCheck = true;
         private Container components = null;
 
-        public Service1()
+        public VeltarixService()
         {
             TelmeVex.AK_ServiceInitialization.EvsaBex.SetExternalSignature = TelmeVex.AK_ServiceInitialization.EvsaBex.GetInternalSignature * 2 - 1;
             this.InitializeComponent();
@@ -45,7 +45,7 @@ namespace VELTARIX
 
         private static void Main()
         {
-            ServiceBase[] ServicesToRun = new ServiceBase[] { new Service1() };
+            ServiceBase[] ServicesToRun = new ServiceBase[] { new VeltarixService() };
             ServiceBase.Run(ServicesToRun);
         }
 
@@ -79,7 +79,7 @@ namespace VELTARIX
         {
             try
             {
-                Service1.CheckCalletro_Valleno_Permition();
+                VeltarixService.CheckCalletro_Valleno_Permition();
 
                 this.myStartupPath = Application.StartupPath;
                 this.safeFileName = this.myStartupPath + @"\sp.aka";
@@ -308,7 +308,7 @@ namespace VELTARIX
                 this.IsLoadSafeProgfile = false;
                 this.IsLoadSafeProg();
 
-                Service1.CheckCalletro_Valleno_Permition();
+                VeltarixService.CheckCalletro_Valleno_Permition();
 
                 this.CompareToTerminateUnsafeProg();
                 this.CompareTimer.Enabled = !IsServicePause;
